@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public partial class SoundManager : MonoBehaviour {
+    public AudioSource audioSource;
+    public AudioClip uiButtonClick;
+    public AudioClip levelSuccess;
+    public AudioClip levelFail;
+    public PlayerSounds playerSounds;
+
+    void Start () {
+        audioSource = GetComponent<AudioSource> ();
+    }
+
+    /// <summary>
+    /// Has no body; calls to it play nothing.
+    /// </summary>
+    public void PlayAudio (string type = "", float volume = 1f) {
+
+    }
+
+    public void PlayUIButtonClickSound()
+    {
+        // PlayOneShot lets clicks overlap instead of cutting off a sound that is still playing.
+        audioSource.PlayOneShot(uiButtonClick, 1f);
+    }
+
+    public void PlayLevelSuccessSound()
+    {
+        audioSource.PlayOneShot(levelSuccess, 1f);
+    }
+
+    public void PlayLevelFailSound()
+    {
+        audioSource.PlayOneShot(levelFail, 1f);
+    }
+}
