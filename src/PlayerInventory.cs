@@ -256,9 +256,12 @@ public class PlayerInventory : MonoBehaviour
         {
                  //Remove from weapon Inventory
                  inventoryUI.GetComponent<InventoryManager>().RemoveWeaponItem(itemToRemove.GetComponent<PickUpObjectProperty>().pickUpID);
-                 // RemoveAt shifts later entries down, but their stored pickUpID values are left
-                 // as they were, so the slot index of every later item is now one too high.
+                 // RemoveAt shifts later entries down, so each takes its new index as pickUpID.
                  weaponList.RemoveAt(itemToRemove.GetComponent<PickUpObjectProperty>().pickUpID);
+                 for(int i = 0; i < weaponList.Count; i++)
+                 {
+                     weaponList[i].GetComponent<PickUpObjectProperty>().pickUpID = i;
+                 }
                  currentWeaponIndex--;
         }
 
@@ -267,6 +270,10 @@ public class PlayerInventory : MonoBehaviour
             //Remove from Object Inventory
             inventoryUI.GetComponent<InventoryManager>().RemoveObjectItem(itemToRemove.GetComponent<PickUpObjectProperty>().pickUpID);
             objectList.RemoveAt(itemToRemove.GetComponent<PickUpObjectProperty>().pickUpID);
+            for(int i = 0; i < objectList.Count; i++)
+            {
+                objectList[i].GetComponent<PickUpObjectProperty>().pickUpID = i;
+            }
             inventoryUI.GetComponent<InventoryManager>().SetInventoryItemInHand(null);  // Remove image from the small object preview section
             currentObjectIndex--;
         }

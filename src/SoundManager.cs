@@ -12,10 +12,13 @@ public partial class SoundManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Has no body; calls to it play nothing.
+    /// Plays the player clip named type; an unknown type plays nothing.
     /// </summary>
     public void PlayAudio (string type = "", float volume = 1f) {
-
+        AudioClip clip = System.Array.Find(playerSounds.clips, c => c.name == type);
+        if (clip) {
+            audioSource.PlayOneShot(clip, volume);
+        }
     }
 
     public void PlayUIButtonClickSound()
