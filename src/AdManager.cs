@@ -7,6 +7,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class AdManager : MonoBehaviour
 { 
+    static AdManager instance;
     InterstitialAd ADD;
     RewardBasedVideoAd rewadadd;
 
@@ -20,6 +21,13 @@ public class AdManager : MonoBehaviour
 
     public void Awake()
     {
+        // Only the first ad manager is kept; the one a later load of its scene brings is destroyed.
+        if (instance)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         MobileAds.Initialize(appID);
         onclickshowAD();
         // Kept across scenes so the loaded ads remain available after a scene change.
@@ -61,6 +69,7 @@ public class AdManager : MonoBehaviour
         if (ADD.IsLoaded())
         {
             ADD.Show();
+            RequestregularAD();
         }
     }
 
@@ -87,6 +96,7 @@ public class AdManager : MonoBehaviour
         {
             Debug.Log("Rewarded is shown");
             rewadadd.Show();
+            requestrewardADD();
         }
         else
         {

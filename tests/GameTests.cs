@@ -114,6 +114,10 @@ public class GameTests
         Run("PlayLevel 2", "Menu");
         Assert.Contains("Interstitial ad shown", output.ToString());
         Assert.False(Shown("LevelsPanel"));
+        Run("PlayLevel 2", "NextLevel", "PlayLevel 2", "Menu");
+        Assert.Equal(2, output.ToString().Split("Rewarded video ad shown").Length - 1);
+        Assert.Equal(2, output.ToString().Split("Interstitial ad shown").Length - 1);
+        Assert.Single(Engine.objects, o => o.name == "AdManager");
         Run("PlayLevel 2");
         output.GetStringBuilder().Clear();
         Run("Restart");
