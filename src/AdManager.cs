@@ -8,8 +8,8 @@ using GoogleMobileAds.Api;
 public class AdManager : MonoBehaviour
 { 
     static AdManager instance;
-    InterstitialAd ADD;
-    RewardBasedVideoAd rewadadd;
+    InterstitialAd interstitialAd;
+    RewardBasedVideoAd rewardedAd;
 
     /// <summary>
     /// Placeholder IDs; set the real ad unit IDs in the Inspector.
@@ -43,17 +43,17 @@ public class AdManager : MonoBehaviour
     private void RequestregularAD()
     {
         // Each call replaces the previous interstitial object with a newly loaded one.
-        ADD = new InterstitialAd(regularID);
+        interstitialAd = new InterstitialAd(regularID);
         AdRequest request = new AdRequest.Builder().Build();
-        ADD.LoadAd(request);
+        interstitialAd.LoadAd(request);
     }
 
     public BannerView bannerView;
     public void banneradd()
     {
-        BanADD();
+        RequestBanner();
     }
-    private void BanADD()
+    private void RequestBanner()
     {
         bannerView = new BannerView(bannerID, AdSize.Banner, AdPosition.Top);
         AdRequest request= new AdRequest.Builder().Build();
@@ -66,9 +66,9 @@ public class AdManager : MonoBehaviour
     /// </summary>
     public void ShowADD()
     {
-        if (ADD.IsLoaded())
+        if (interstitialAd.IsLoaded())
         {
-            ADD.Show();
+            interstitialAd.Show();
             RequestregularAD();
         }
     }
@@ -76,26 +76,26 @@ public class AdManager : MonoBehaviour
 
     private void Start()
     {
-        BanADD();
+        RequestBanner();
 
         // The rewarded video object is a shared singleton, so it is fetched rather than
         // constructed.
-        rewadadd = RewardBasedVideoAd.Instance;
+        rewardedAd = RewardBasedVideoAd.Instance;
         requestrewardADD();
     }
 
     public void requestrewardADD()
    {
         AdRequest request = new AdRequest.Builder().Build();
-        rewadadd.LoadAd(request, rewardedadID);
+        rewardedAd.LoadAd(request, rewardedadID);
     }
 
     public void showrewardadd()
     {
-        if (rewadadd.IsLoaded())
+        if (rewardedAd.IsLoaded())
         {
             Debug.Log("Rewarded is shown");
-            rewadadd.Show();
+            rewardedAd.Show();
             requestrewardADD();
         }
         else
