@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class SoundManager : MonoBehaviour {
+public class SoundManager : MonoBehaviour {
     public AudioSource audioSource;
     public AudioClip uiButtonClick;
     public AudioClip levelSuccess;
